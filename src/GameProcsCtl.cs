@@ -107,8 +107,7 @@ public class GameProcsCtl : MonoBehaviour {
 
 	public static bool HasNewMore(){
 		AndroidJavaObject jo = GameConnectEclipseCtl.GetAndroidActivity();
-		jo.Call<bool>("HasNewMore");
-		return false;
+		return jo.Call<bool>("HasNewMore");
 	}
 
 	public static void ViewScore() {
