@@ -8,7 +8,7 @@ public class TestActiveWithCollider : MonoBehaviour {
  	private GameObject cube;
  	private GameObject cubeWithRigidbody;
 	private bool isActive = true;
-	private bool isParent1 = false;
+	private bool isParent1 = true;
 	private GameObject container1;
 	private GameObject container2;
 	private float lastTime = 0.0f;
