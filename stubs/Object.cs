@@ -28,6 +28,7 @@ namespace UnityEngine
 			copy.transform.localPosition = source.transform.position;
 			foreach (Object made in map.Values)
 				made.Remap(map);
+			// Active copies wake, as new scene objects do.
 			foreach (GameObject made in map.Values.OfType<GameObject>())
 				made.active = made.active;
 			return map[original];
