@@ -162,6 +162,7 @@ public class UIFacebookCtl:  MonoBehaviour
 					tmpItem.transform.localPosition = mFbItemTemp.transform.localPosition;
 					mFbUIItems[i] = tmpItem;
 				}
+				mFbUIItems[i].SetActiveRecursively(true);
 				UpdateOneItem(leaderBoardData[i], i);
 			}
 			else

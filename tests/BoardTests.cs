@@ -73,6 +73,9 @@ public class BoardTests : SceneTest
 		Assert.Equal((2, 252 / 255f), (Rows(), L("ItemME", "score").color.r));
 		List(V.OverViewFbLoading, 1, "u1");
 		Assert.Equal(1, Rows());
+		List(V.OverViewFbLoading, 31, "u1");
+		Fb("AddFbItems");
+		Assert.Equal((31, false, "31.n31869"), (Rows(), On("ShowMore"), T(Row(31))));
 	}
 
 	[Theory]
