@@ -11,13 +11,16 @@ public class GameProcsCtl : MonoBehaviour {
 	
 
     [NonSerialized]
-    static string filepath = "E://xrunner/xrunner.png";
+    static string filepath;
 
      [NonSerialized]
-     static string filedir = "E://xrunner/";
+     static string filedir;
 
   
 	public virtual void AwakeInit(){
+		// The screenshot goes to the app's own storage, which is only known on the device.
+		filedir = Application.persistentDataPath + "/xrunner/";
+		filepath = filedir + "xrunner.png";
 
 		mGameUICtl = (GameUICtl)GameObject.FindGameObjectWithTag("GameUICtl").GetComponent(typeof(GameUICtl));
 	}

@@ -64,6 +64,8 @@ namespace UnityEngine
 		public static string loadedLevelName = string.Empty;
 		internal static string mLevelToLoad;
 		public static bool mQuit;
+		/// <summary>The app's own storage folder; here one under the temp folder, which a host may point elsewhere.</summary>
+		public static string persistentDataPath = Path.Combine(Path.GetTempPath(), "Pulley");
 
 		/// <summary>The level is loaded at the end of the frame: the objects of this one are destroyed.</summary>
 		public static void LoadLevel(string name)

@@ -6,7 +6,7 @@ using Xunit;
 
 public class StoreTests : SceneTest
 {
-	const string Shared = "shareScore(E://xrunner/xrunner.png######20)";
+	static string mShared;
 
 	static PlayerDataMgr Data { get { return new PlayerDataMgr(); } }
 
@@ -30,20 +30,19 @@ public class StoreTests : SceneTest
 
 	static byte[] Share(bool blocked)
 	{
+		string dir = Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
 		StartPulley();
 		GameMgr.instance.gameState = GameState.Running;
 		Host.Run(1, 0.25f);
 		Data.FinishObjective("task0");
-		string old = Directory.GetCurrentDirectory(), dir = Directory.CreateTempSubdirectory().FullName;
-		string png = Path.Combine(dir, "E:", "xrunner", "xrunner.png");
+		string png = Path.Combine(dir, "xrunner", "xrunner.png");
+		mShared = "shareScore(" + png + "######20)";
 		try {
 			if (blocked)
-				File.WriteAllText(Path.Combine(dir, "E:"), "");
-			Directory.SetCurrentDirectory(dir);
+				File.WriteAllText(Path.Combine(dir, "xrunner"), "");
 			GameProcsCtl.ViewScore();
 			return File.Exists(png) ? File.ReadAllBytes(png) : null;
 		} finally {
-			Directory.SetCurrentDirectory(old);
 			Directory.Delete(dir, true);
 		}
 	}
@@ -167,7 +166,7 @@ public class StoreTests : SceneTest
 		Screen.height = h;
 		Screen.mPixels = Enumerable.Range(0, w * h).Select(i => new Color(i % w / (w - 1f), i / w / (h - 1f), 0)).ToArray();
 		byte[] png = Share(false);
-		Assert.Equal(new[] { "showLoading()", Shared }, Calls);
+		Assert.Equal(new[] { "showLoading()", mShared }, Calls);
 		Assert.Equal(new[] { pw, ph }, new[] { BE(png, 16), BE(png, 20) });
 		MemoryStream raw = new MemoryStream();
 		new ZLibStream(new MemoryStream(png, 41, BE(png, 33)), CompressionMode.Decompress).CopyTo(raw);
@@ -181,7 +180,7 @@ public class StoreTests : SceneTest
 	public void ShareRunsWhenScreenshotFails()
 	{
 		Assert.Null(Share(true));
-		Assert.Equal(new[] { "showLoading()", "hideLoading()", Shared }, Calls);
+		Assert.Equal(new[] { "showLoading()", "hideLoading()", mShared }, Calls);
 	}
 
 	[Fact]
