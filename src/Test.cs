@@ -22,7 +22,7 @@ public class Test : MonoBehaviour {
 		
 	    // Draws a 100-long gizmo ray along z from half a unit above the origin.
 	    Ray ray =  new Ray(new Vector3(0,0.5f,0),new Vector3(0,0,100));
-	            Gizmos.DrawRay(ray);
+	            Gizmos.DrawRay(ray.origin, ray.direction * 100);
 	}
 	
 	public virtual void OnGUI(){

@@ -131,7 +131,7 @@ public class UIFacebookCtl:  MonoBehaviour
 		// Shows at most 25 more rows per call. For example, with 60 entries, successive calls stop
 		// at 25, 50 and 60, and the "show more" row is hidden on the last call.
 		int endIndex = curShowItemNum + 25;
-		if (endIndex > leaderBoardData.Count)
+		if (endIndex >= leaderBoardData.Count)
 		{
 			endIndex = leaderBoardData.Count;
 			mShowMoreItem.SetActiveRecursively(false);
@@ -288,12 +288,12 @@ public class UIFacebookCtl:  MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Incrementing pushes state 1 to 2, so late EndShowLoading and SubmitFail calls are ignored.
+	/// Setting state 2 makes late EndShowLoading and SubmitFail calls return at once.
 	/// UpdateScoreList still runs, because it is guarded by isInSubmitLoading.
 	/// </summary>
 	public virtual void  CancelSubmit()
 	{
-		cancelSubmit++;
+		cancelSubmit = 2;
 		submitObj.SetActiveRecursively(false);
 		if (GameUICtl.mCoverView == UIView.CoverViewFbLoading)
 		{
@@ -317,7 +317,7 @@ public class UIFacebookCtl:  MonoBehaviour
 		string[] tmpStrs = str.Split("#"[0]);
 		JsonData data = JsonMapper.ToObject(tmpStrs[0]);
 		leaderBoardData = data["data"];
-		cancelSubmit++;
+		cancelSubmit = 2;
 		for(int i = 0; i < leaderBoardData.Count; i++)
 		{
 			// Fills the pinned "ME" row from the player's own entry. If the id is absent, that row

@@ -129,9 +129,10 @@ public class UnitCacheMgr {
 		Hashtable oriUIMap = styleOriUIMap[styleId] as Hashtable;
 
 		Array unitCacheList = unitCacheMap[key] as Array;
-		// A missing key is only logged; the foreach below then throws on the null list.
+		// A missing key is logged and gives no unit.
 		if(unitCacheList == null){
 			Debug.LogError("unit key " + key + " not exist !");
+			return null;
 		}
 		foreach(CacheItem cacheItem in unitCacheList){
 			if(cacheItem.isIdle){
@@ -158,9 +159,9 @@ public class UnitCacheMgr {
 	}
 
 	/// <summary>
-	/// Returns an object to the pool: reparents, deactivates and marks idle. Walks backwards so
-	/// RemoveAt keeps remaining indices valid; more than one match means it was handed out twice
-	/// and is logged.
+	/// Returns an object to the pool: reparents, deactivates, marks idle and drops it from the
+	/// activation queue. Walks backwards so RemoveAt keeps remaining indices valid; more than one
+	/// match means it was handed out twice and is logged.
 	/// </summary>
 	public virtual void Destroy(GameObject gameObject ){
 		int tempActiveCacheListSize = activeCacheList.length;
@@ -175,6 +176,7 @@ public class UnitCacheMgr {
 				count ++;
 			}
 		}
+		toActiveList.Remove(gameObject);
 		if(count > 1){
 			Debug.LogError("destroy " +gameObject.name +", count:"+ count  +",cacheList:"+activeCacheList.length);
 		}

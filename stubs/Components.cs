@@ -231,7 +231,7 @@ namespace UnityEngine
 	{
 		public static List<Ray> mRays = new List<Ray>();
 
-		public static void DrawRay(Ray ray) { mRays.Add(ray); }
+		public static void DrawRay(Vector3 from, Vector3 direction) { mRays.Add(new Ray { origin = from, direction = direction }); }
 	}
 
 	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane }

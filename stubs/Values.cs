@@ -127,7 +127,12 @@ namespace UnityEngine
 		public Vector3 origin;
 		public Vector3 direction;
 
-		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction; }
+		/// <summary>The direction is normalized.</summary>
+		public Ray(Vector3 origin, Vector3 direction)
+		{
+			this.origin = origin;
+			this.direction = direction * (1 / (float)Math.Sqrt(direction.x * direction.x + direction.y * direction.y + direction.z * direction.z));
+		}
 	}
 
 	public static class Mathf

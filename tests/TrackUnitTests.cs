@@ -88,13 +88,13 @@ public class TrackUnitTests : SceneTest, IDisposable
 	}
 
 	[Fact]
-	public void GridUnitsAreBuiltForTheGridStyleAloneAndOtherKeysAreLoggedAndThrow()
+	public void GridUnitsAreBuiltForTheGridStyleAloneAndOtherKeysAreLoggedAndGiveNone()
 	{
 		UnitCacheMgr m = Pools();
 		Assert.NotNull(Unit("101xa0"));
 		Assert.Null(Unit("7xg0"));
 		Assert.Equal("101xg1", m.GetUnit("g", "101").name);
-		Assert.ThrowsAny<Exception>(() => m.GetUnit("g", "7"));
+		Assert.Null(m.GetUnit("g", "7"));
 		Assert.Equal("unit key g not exist !", Debug.mLines.Last());
 	}
 
